@@ -14,7 +14,7 @@ namespace Right_Click_Editor
         //Store shellFileExt object which contain information about shell menus
         public shellFileExt[] shellMenus;
         //Store HiddenItems object
-        public hiddenItems[] hiddenitems;
+        public HiddenItems[] hiddenitems;
         //Store list of cascadingMenus object
         public List<cascadingMenu> cascadingMenus;
 
@@ -404,7 +404,7 @@ namespace Right_Click_Editor
         public void get_hidden_items()
         {
             //Empty list to push to hiddenItems
-            List<hiddenItems> hidden_items = new List<hiddenItems>();
+            List<HiddenItems> hidden_items = new List<HiddenItems>();
 
             //Opening path that include hiiden item(shell menu)
             RegistryKey hiddenExts_RGKey = Registry.LocalMachine.OpenSubKey(custom_settings_path);
@@ -427,35 +427,35 @@ namespace Right_Click_Editor
                                     RegistryKey background_RGKey = hiddenExts_RGKey.OpenSubKey(@"Directory\Background");
                                     foreach (string backgroundshellItem in background_RGKey.GetSubKeyNames())
                                     {
-                                        hiddenItems hiddenItem = new hiddenItems();
-                                        hiddenItem.extName = @"Directory\Background";
-                                        hiddenItem.keyName = backgroundshellItem;
+                                        HiddenItems hiddenItem = new HiddenItems();
+                                        hiddenItem.ExtName = @"Directory\Background";
+                                        hiddenItem.KeyName = backgroundshellItem;
 
                                         if (background_RGKey.OpenSubKey(backgroundshellItem).GetValue(null) != null && background_RGKey.OpenSubKey(backgroundshellItem).GetValue(null).ToString() != "")
                                         {
-                                            hiddenItem.menuName = background_RGKey.OpenSubKey(backgroundshellItem).GetValue(null).ToString();
+                                            hiddenItem.MenuName = background_RGKey.OpenSubKey(backgroundshellItem).GetValue(null).ToString();
                                         }
                                         else
                                         {
-                                            hiddenItem.menuName = backgroundshellItem;
+                                            hiddenItem.MenuName = backgroundshellItem;
                                         }
                                         hidden_items.Add(hiddenItem);
                                     }
                                 }
                                 else
                                 {
-                                    hiddenItems hiddenItem = new hiddenItems();
-                                    hiddenItem.extName = extName;
-                                    hiddenItem.keyName = keyName;
+                                    HiddenItems hiddenItem = new HiddenItems();
+                                    hiddenItem.ExtName = extName;
+                                    hiddenItem.KeyName = keyName;
                                     
 
                                     if (ext_RGKey.OpenSubKey(keyName).GetValue(null) != null && ext_RGKey.OpenSubKey(keyName).GetValue(null).ToString() != "")
                                     {
-                                        hiddenItem.menuName = ext_RGKey.OpenSubKey(keyName).GetValue(null).ToString();
+                                        hiddenItem.MenuName = ext_RGKey.OpenSubKey(keyName).GetValue(null).ToString();
                                     }
                                     else
                                     {
-                                        hiddenItem.menuName = keyName;
+                                        hiddenItem.MenuName = keyName;
                                     }
                                     hidden_items.Add(hiddenItem);
                                 }
@@ -471,7 +471,7 @@ namespace Right_Click_Editor
             hiddenitems = hidden_items.ToArray();
         }
 
-        public void undo_hide(hiddenItems hiddenItem)
+        public void undo_hide(HiddenItems hiddenItem)
         {
             try
             {
@@ -482,10 +482,10 @@ namespace Right_Click_Editor
                 if (RegistryIO.registry_move(registrySource, registryDestination))
                 {
                     //Deleting empty fileExt item from "HKEY_LOCAL_MACHINE\SOFTWARE\ZalroVia\Right Click Editor"
-                    RegistryKey ext_RGKey = Registry.LocalMachine.OpenSubKey(custom_settings_path + "\\" + hiddenItem.extName);
+                    RegistryKey ext_RGKey = Registry.LocalMachine.OpenSubKey(custom_settings_path + "\\" + hiddenItem.ExtName);
                     if (ext_RGKey.SubKeyCount == 0)
                     {
-                        Registry.LocalMachine.DeleteSubKeyTree(custom_settings_path + "\\" + hiddenItem.extName);
+                        Registry.LocalMachine.DeleteSubKeyTree(custom_settings_path + "\\" + hiddenItem.ExtName);
                     }
 
                     //Making new tree

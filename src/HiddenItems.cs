@@ -2,35 +2,35 @@ using Microsoft.Win32;
 
 namespace Right_Click_Editor
 {
-    public class hiddenItems
+    public class HiddenItems
     {
-        public string extName,
-            keyName,
-            menuName;
+        public string ExtName,
+            KeyName,
+            MenuName;
 
         public RegistryKey registrySourcePath_Generator()
         {
             // Same path as the hide path built in shellFileExt.
-            return Registry.LocalMachine.CreateSubKey(@"SOFTWARE\ZalroVia\Right Click Editor\" + extName + @"\" + keyName);
+            return Registry.LocalMachine.CreateSubKey(@"SOFTWARE\ZalroVia\Right Click Editor\" + ExtName + @"\" + KeyName);
         }
 
         public RegistryKey registryUndoHidePath_Generator()
         {
-            RegistryKey source = Registry.ClassesRoot.CreateSubKey(extName);
+            RegistryKey source = Registry.ClassesRoot.CreateSubKey(ExtName);
             string ProgID;
 
-            if(extName.StartsWith("."))
+            if(ExtName.StartsWith("."))
             {
-                ProgID = extName;
+                ProgID = ExtName;
                 // The extension's default value names the ProgID, e.g. .txt holding txtfile gives
                 // txtfile\shell\Extract; without one the extension itself is used.
                 if (source.GetValue(null) != null)
                 {
                     ProgID = source.GetValue(null).ToString();
                 }
-                return Registry.ClassesRoot.CreateSubKey(ProgID + @"\shell\" + keyName);
+                return Registry.ClassesRoot.CreateSubKey(ProgID + @"\shell\" + KeyName);
             }
-            else return Registry.ClassesRoot.CreateSubKey(extName + @"\shell\" + keyName);
+            else return Registry.ClassesRoot.CreateSubKey(ExtName + @"\shell\" + KeyName);
         }
     }
 }
