@@ -41,17 +41,28 @@ namespace Right_Click_Editor {
                 }
             }
             foreach (var subKey in this._extraKeys) {
-                if (this._allKeys.Contains(subKey) || subKey == @"Directory\Background") {
-                    paths.Add(subKey);
+                // Listed as the registry spells it, so that names read back from it later match.
+                var registryName = this._allKeys.FirstOrDefault(k => KeyNameIs(k, subKey));
+                if (registryName != null || subKey == @"Directory\Background") {
+                    paths.Add(registryName ?? subKey);
                 }
             }
             this.ShellKeys = paths.ToArray();
         }
 
+        /// <summary>
+        /// Compares registry key names as the Windows registry does, without case.
+        /// </summary>
+        private static bool KeyNameIs(string name, string expected) {
+            return string.Equals(name, expected, StringComparison.OrdinalIgnoreCase);
+        }
+
         public void Generate_Menu_Data(bool shellExtsCheck = false) {
             var tmpItemSet = new List<ShellExt>();
             var tmpMenuSet = new List<ShellFileExt>();
-            CascadingMenus = new List<CascadingMenu>();
+            if (!shellExtsCheck) {
+                CascadingMenus = new List<CascadingMenu>();
+            }
 
             foreach (var shellKey in ShellKeys) {
                 if (shellKey != null) {// stops from falling over if registry is kicking up a nil name
@@ -70,7 +81,7 @@ namespace Right_Click_Editor {
                     }
 
                     // Check against root sub keys and against "Directory\Background" key
-                    if (this._allKeys.Contains(shellKeyFileType) || shellKeyFileType == @"Directory\Background") {
+                    if (this._allKeys.Contains(shellKeyFileType, StringComparer.OrdinalIgnoreCase) || shellKeyFileType == @"Directory\Background") {
                         RegistryKey shellx = Registry.ClassesRoot.OpenSubKey(shellKeyFileType);
                         if (!shellExtsCheck) {
                             if (shellx != null && (shellx.GetSubKeyNames().Contains("shell") || shellx.GetSubKeyNames().Contains("Shell"))) {
@@ -162,7 +173,7 @@ namespace Right_Click_Editor {
                                  shellx.GetSubKeyNames().Contains("shellEx"))) {
                                 var shellExFolder = shellx.OpenSubKey("shellex") ?? shellx.OpenSubKey("ShellEx") ??
                                                     shellx.OpenSubKey("Shellex") ?? shellx.OpenSubKey("shellEx");
-                                if (shellExFolder != null && shellExFolder.GetSubKeyNames().Contains("ContextMenuHandlers")) {
+                                if (shellExFolder != null && shellExFolder.GetSubKeyNames().Contains("ContextMenuHandlers", StringComparer.OrdinalIgnoreCase)) {
                                     var shellExContextMenuHandlers = shellExFolder.OpenSubKey("ContextMenuHandlers");
 
                                     if (shellExContextMenuHandlers != null) {
@@ -273,11 +284,11 @@ namespace Right_Click_Editor {
             RegistryKey hiddenItems = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ZalroVia\Right Click Editor");
             if (hiddenItems != null) {
                 foreach (var extName in hiddenItems.GetSubKeyNames()) {
-                    if (extName != "HiddenExts") {
+                    if (!KeyNameIs(extName, "HiddenExts")) {
                         RegistryKey ext = hiddenItems.OpenSubKey(extName);
                         if (ext != null) {
                             foreach (var fileType in ext.GetSubKeyNames()) {
-                                if (extName == "Directory" && fileType == "Background") {
+                                if (KeyNameIs(extName, "Directory") && KeyNameIs(fileType, "Background")) {
                                     RegistryKey background = hiddenItems.OpenSubKey(@"Directory\Background");
                                     if (background != null) {
                                         foreach (var keyName in background.GetSubKeyNames()) {
@@ -349,7 +360,7 @@ namespace Right_Click_Editor {
             if (Registry.ClassesRoot.OpenSubKey(ext + @"\shell\") != null) {
                 RegistryKey extShell = Registry.ClassesRoot.OpenSubKey(ext + @"\shell\");
 
-                if (extShell != null && !extShell.GetSubKeyNames().Contains(name)) {
+                if (extShell != null && !extShell.GetSubKeyNames().Contains(name, StringComparer.OrdinalIgnoreCase)) {
                     RegistryKey extMenu = Registry.ClassesRoot.CreateSubKey(ext + @"\shell\" + name);
                     if (extMenu != null) {
                         extMenu.SetValue("MUIVerb", name);
@@ -549,7 +560,7 @@ namespace Right_Click_Editor {
                     if (ext != null) {
                         foreach (var fileType in ext.GetSubKeyNames()) {
                             RegistryKey background;
-                            if (extName == "Directory" && fileType == "Background") {
+                            if (KeyNameIs(extName, "Directory") && KeyNameIs(fileType, "Background")) {
                                 background = ext.OpenSubKey(@"Background\Directory\Background\shellex\ContextMenuHandlers");
                             }
                             else {
@@ -558,7 +569,7 @@ namespace Right_Click_Editor {
                             if (background != null) {
                                 foreach (var keyName in background.GetSubKeyNames()) {
                                     var hitmp = new ShellExt {ExtName = extName, FileType = fileType, TypeDescription = this.generate_FileExtDesc(extName)};
-                                    if (extName == "Directory" && fileType == "Background") {
+                                    if (KeyNameIs(extName, "Directory") && KeyNameIs(fileType, "Background")) {
                                         hitmp.ExtName = @"Directory\Background";
                                         hitmp.TypeDescription = @"Directory\Background";
                                         hitmp.FileType = @"Directory\Background";
@@ -627,7 +638,7 @@ namespace Right_Click_Editor {
 
             if (exts != null) {
                 var extSubKeys = exts.GetSubKeyNames();
-                if (!extSubKeys.Contains(name)) {
+                if (!extSubKeys.Contains(name, StringComparer.OrdinalIgnoreCase)) {
                     RegistryKey tmp = exts.CreateSubKey(name);
                     if (tmp != null) {
                         tmp.SetValue(null, name);
