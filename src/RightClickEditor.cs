@@ -35,6 +35,8 @@ namespace Right_Click_Editor
         public RightClickEditor()
         {
             InitializeComponent();
+            // Mono lays a ToolStripTextBox out with no width; a minimum keeps the search box usable.
+            toolStripSearchBox.TextBox.MinimumSize = new Size(150, 0);
         }
 
 
