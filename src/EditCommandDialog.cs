@@ -131,7 +131,7 @@ namespace Right_Click_Editor
             if (!textBoxCommand.Text.Trim().Contains("cmd") && fileExtension.Extension != ".exe" ^ fileExtension.Extension == ".bat")
             {
                 MessageBox.Show(Resources.CommandDialog_Specified_file_is_not_allowed,
-                    Resources.CommandDialog_Specified_file_not_found, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Resources.CommandDialog_File_not_allowed, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
