@@ -17,6 +17,8 @@ namespace Right_Click_Editor.Tests
     /// </summary>
     public abstract class RegistryTest : IDisposable
     {
+        private static readonly System.Collections.Generic.List<Timer> Timers = new System.Collections.Generic.List<Timer>();
+
         static RegistryTest()
         {
             if (Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH") == null)
@@ -29,6 +31,18 @@ namespace Right_Click_Editor.Tests
 
         protected RegistryTest()
         {
+            // A modal form that no test answers would block the run: it is cancelled after a while,
+            // so that the test fails instead.
+            var watchdog = new Timer { Interval = 3000 };
+            Timers.Add(watchdog);
+            watchdog.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                {
+                    form.DialogResult = DialogResult.Cancel;
+                }
+            };
+            watchdog.Start();
             foreach (RegistryKey root in new[] { Registry.ClassesRoot, Registry.LocalMachine })
             {
                 foreach (string name in root.GetSubKeyNames())
@@ -40,6 +54,8 @@ namespace Right_Click_Editor.Tests
 
         public void Dispose()
         {
+            Timers.ForEach(t => t.Dispose());
+            Timers.Clear();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
             {
                 f.Dispose();
@@ -72,6 +88,27 @@ namespace Right_Click_Editor.Tests
             SeedCommand("txtfile", "edit", "\"/usr/bin/editor\" \"%1\"");
         }
 
+        /// <summary>An empty file of this name in a fresh temporary folder.</summary>
+        protected static string TempFile(string name)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "rce-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string path = Path.Combine(folder, name);
+            File.WriteAllText(path, "");
+            return path;
+        }
+
+        /// <summary>Creates HKLM\SOFTWARE\ZalroVia\Right Click Editor\path, as a hide leaves it.</summary>
+        protected static RegistryKey SeedHidden(string path, string value = null)
+        {
+            RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\ZalroVia\Right Click Editor\" + path);
+            if (value != null)
+            {
+                key.SetValue(null, value);
+            }
+            return key;
+        }
+
         /// <summary>The main window, shown, so that its Load has run.</summary>
         protected static RightClickEditor OpenWindow()
         {
@@ -84,6 +121,50 @@ namespace Right_Click_Editor.Tests
         protected static string[] Items(RightClickEditor window)
         {
             return Field<ListBox>(window, "imageListBoxItems").Items.Cast<string>().ToArray();
+        }
+
+        /// <summary>Selects a label in the main window's list, as a click does.</summary>
+        protected static void Select(RightClickEditor window, string label)
+        {
+            Field<ListBox>(window, "imageListBoxItems").SelectedItem = label;
+        }
+
+        /// <summary>Selects a file type and double-clicks it, showing its commands.</summary>
+        protected static void Open(RightClickEditor window, string label)
+        {
+            Select(window, label);
+            Call(window, "imageListBoxItems_DoubleClick");
+        }
+
+        /// <summary>Clicks a toolbar button or menu item; a disabled one does nothing, as for a user.</summary>
+        protected static void Click(Form form, string item)
+        {
+            Field<ToolStripItem>(form, item).PerformClick();
+        }
+
+        /// <summary>The tree's nodes as "Parent" or "Parent/Child" paths.</summary>
+        protected static string[] Nodes(RightClickEditor window)
+        {
+            return Field<TreeView>(window, "treeViewMenus").Nodes.Cast<TreeNode>()
+                .SelectMany(n => new[] { n.Text }.Concat(n.Nodes.Cast<TreeNode>().Select(c => n.Text + "/" + c.Text))).ToArray();
+        }
+
+        /// <summary>Selects the tree node at a path given as in Nodes.</summary>
+        protected static void SelectNode(RightClickEditor window, string path)
+        {
+            TreeView tree = Field<TreeView>(window, "treeViewMenus");
+            string[] parts = path.Split('/');
+            TreeNode node = tree.Nodes.Cast<TreeNode>().First(n => n.Text == parts[0]);
+            if (parts.Length > 1)
+            {
+                node = node.Nodes.Cast<TreeNode>().First(n => n.Text == parts[1]);
+            }
+            tree.SelectedNode = node;
+        }
+
+        protected static RcEditor Editor(RightClickEditor window)
+        {
+            return Field<RcEditor>(window, "_rcEditor");
         }
 
         protected static T Field<T>(object owner, string name)
@@ -102,14 +183,16 @@ namespace Right_Click_Editor.Tests
         }
 
         /// <summary>
-        /// Runs act on the next open form of type T, from inside the modal loop that shows it.
+        /// Runs act on the next open form of type T (and caption, when one is given), from inside
+        /// the modal loop that shows it.
         /// </summary>
-        protected static void WhenShown<T>(Action<T> act) where T : Form
+        protected static void WhenShown<T>(Action<T> act, string caption = null) where T : Form
         {
             var timer = new Timer { Interval = 50 };
+            Timers.Add(timer);
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (caption == null || f.Text == caption));
                 if (form != null)
                 {
                     timer.Stop();
@@ -117,6 +200,14 @@ namespace Right_Click_Editor.Tests
                 }
             };
             timer.Start();
+        }
+
+        /// <summary>Answers the next message box with this caption; the list grows once it was shown.</summary>
+        protected static System.Collections.Generic.List<string> Answer(string caption, DialogResult answer = DialogResult.OK)
+        {
+            var shown = new System.Collections.Generic.List<string>();
+            WhenShown<Form>(box => { shown.Add(box.Text); box.DialogResult = answer; }, caption);
+            return shown;
         }
     }
 }

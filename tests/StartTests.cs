@@ -1,10 +1,10 @@
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Right_Click_Editor.Tests
 {
+    /// <summary>The main window: start, search, open and back, the Help menu and exit.</summary>
     public class StartTests : RegistryTest
     {
         [Fact]
@@ -21,23 +21,64 @@ namespace Right_Click_Editor.Tests
         }
 
         [Fact]
-        public void AddNewMenuWritesTheMenuKeysAndSkipsAnEmptyName()
+        public void SearchFiltersWithoutCaseAndIsCancelledBySearchingAgainOrEditing()
         {
             SeedText();
-            var dialog = new AddNewMenu(new RcEditor(), ".txt");
-            dialog.Show();
-            Button add = Field<Button>(dialog, "buttonAddMenu");
+            RightClickEditor window = OpenWindow();
+            string[] all = Items(window);
+            ToolStripTextBox box = Field<ToolStripTextBox>(window, "toolStripSearchBox");
 
-            add.PerformClick();
-            Assert.Equal(new[] { "edit", "open" }, Registry.ClassesRoot.OpenSubKey(@"txtfile\shell").GetSubKeyNames().OrderBy(n => n));
+            box.Text = "nothing like it";
+            Click(window, "toolStripButtonSearch");
+            Assert.Equal(all, Items(window));
 
-            Field<TextBox>(dialog, "textBoxName").Text = " Tools ";
-            add.PerformClick();
-            RegistryKey menu = Registry.ClassesRoot.OpenSubKey(@"txtfile\shell\Tools");
-            Assert.Equal("Tools", menu.GetValue("MUIVerb"));
-            Assert.Equal(@"%SystemRoot%\System32\shell32.dll,46", menu.GetValue("Icon"));
-            Assert.Equal("", menu.GetValue("SubCommands"));
-            Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            box.Text = "TEXT";
+            Click(window, "toolStripButtonSearch");
+            Assert.Equal(new[] { "Text Document(.txt)" }, Items(window));
+            Click(window, "toolStripButtonSearch");
+            Assert.Equal(all, Items(window));
+
+            Click(window, "toolStripButtonSearch");
+            Assert.Single(Items(window));
+            box.Text = "TEX";
+            Assert.Equal(all, Items(window));
+        }
+
+        [Fact]
+        public void OpeningAFileTypeListsItsCommandsAndBackReturnsToIt()
+        {
+            SeedText();
+            SeedCommand("txtfile", "print", "print.exe %1");
+            SeedHidden(@".txt\secret", "Secret");
+            RightClickEditor window = OpenWindow();
+            string[] all = Items(window);
+
+            Open(window, "Text Document(.txt)");
+            Assert.Equal(new[] { "edit", "print" }, Items(window));
+            Assert.Equal(new[] { "Hidden", "Hidden/Secret" }, Nodes(window));
+
+            Click(window, "BackButton");
+            Assert.Equal(all, Items(window));
+            Assert.Equal("Text Document(.txt)", Field<ListBox>(window, "imageListBoxItems").SelectedItem);
+        }
+
+        [Fact]
+        public void HelpMenuItemsShowTheirWarningWhereNoPageOpens()
+        {
+            RightClickEditor window = OpenWindow();
+            var items = new[]
+            {
+                new[] { "helpToolStripMenuItem1", "Problem Opening Page" },
+                new[] { "helpToolStripMenuItem", "Problem Opening Page" },
+                new[] { "feedbackToolStripMenuItem", "Website can't be opened" },
+                new[] { "checkForUpdatesToolStripMenuItem", "Website can't be opened" },
+            };
+            foreach (string[] item in items)
+            {
+                var shown = Answer(item[1]);
+                Click(window, item[0]);
+                Assert.Single(shown);
+            }
         }
 
         [Fact]
@@ -51,10 +92,26 @@ namespace Right_Click_Editor.Tests
                 Field<Button>(about, "okButton").PerformClick();
             });
 
-            Field<ToolStripMenuItem>(window, "aboutToolStripMenuItem").PerformClick();
+            Click(window, "aboutToolStripMenuItem");
 
             Assert.StartsWith("RightClickEditor ", shown);
             Assert.Empty(Application.OpenForms.OfType<AboutBox1>());
+        }
+
+        [Fact]
+        public void ExitEndsTheProgram()
+        {
+            var window = new RightClickEditor();
+            bool timedOut = false;
+            WhenShown<RightClickEditor>(w => Click(w, "exitToolStripMenuItem1"));
+            var guard = new Timer { Interval = 10000 };
+            guard.Tick += (s, e) => { guard.Stop(); timedOut = true; window.Close(); };
+            guard.Start();
+
+            Application.Run(window);
+
+            guard.Dispose();
+            Assert.False(timedOut);
         }
     }
 }
