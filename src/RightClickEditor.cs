@@ -485,7 +485,7 @@ namespace Right_Click_Editor
         {
             if (!string.IsNullOrEmpty(_fileExt) && (_fileExt != Resources.RightClickEditor_Directory_Background))
             {
-                AddNewMenu d = new AddNewMenu(_rcEditor, _fileExt);
+                using (AddNewMenu d = new AddNewMenu(_rcEditor, _fileExt))
                 if (d.ShowDialog() == DialogResult.OK)
                 {
                     // Only the tree changes, because a new menu shows up as a top-level node.
@@ -672,7 +672,7 @@ namespace Right_Click_Editor
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            AboutBox1 a= new AboutBox1();
+            using (AboutBox1 a = new AboutBox1())
             a.ShowDialog();
         }
 
@@ -907,7 +907,7 @@ namespace Right_Click_Editor
         {
             if (!string.IsNullOrEmpty(_fileExt))
             {
-                CommandDialog d = new CommandDialog(_fileExt, _rcEditor);
+                using (CommandDialog d = new CommandDialog(_fileExt, _rcEditor))
                 if (d.ShowDialog() == DialogResult.OK)
                 {
                     // In the top-level view the list shows file types, so it is left as it is.
@@ -996,7 +996,7 @@ namespace Right_Click_Editor
         {
             if (imageListBoxItems.SelectedIndex != -1)
             {
-                EditCommandDialog d = new EditCommandDialog(_fileExt, imageListBoxItems.Text, _rcEditor);
+                using (EditCommandDialog d = new EditCommandDialog(_fileExt, imageListBoxItems.Text, _rcEditor))
                 if (d.ShowDialog() == DialogResult.OK)
                 {
                     listBox_Generator(_fileExt);

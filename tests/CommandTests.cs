@@ -36,10 +36,12 @@ namespace Right_Click_Editor.Tests
             string program = TempFile("tool.exe");
             RightClickEditor window = OpenWindow();
             Select(window, "Text Document(.txt)");
-            WhenShown<CommandDialog>(dialog => Fill(dialog, "Run Tool", program));
+            CommandDialog shown = null;
+            WhenShown<CommandDialog>(dialog => Fill(shown = dialog, "Run Tool", program));
 
             Click(window, "toolStripButtonAddCommand");
 
+            Assert.True(shown.IsDisposed);
             Assert.Equal("\"" + program + "\" \"%1\"", Command(@"txtfile\shell\Run Tool"));
             Assert.Equal("Run Tool", Registry.ClassesRoot.OpenSubKey(@"txtfile\shell\Run Tool").GetValue(null));
         }
@@ -84,14 +86,17 @@ namespace Right_Click_Editor.Tests
             Open(window, "Text Document(.txt)");
             Select(window, "edit");
             string[] shown = null;
+            EditCommandDialog edited = null;
             WhenShown<EditCommandDialog>(dialog =>
             {
+                edited = dialog;
                 shown = new[] { Field<TextBox>(dialog, "textBoxCommand").Text, Field<TextBox>(dialog, "textBoxArguments").Text };
                 Fill(dialog, "Edit It", program, "-n %1", @"%SystemRoot%\System32\shell32.dll,3");
             });
 
             Click(window, "toolStripButtonEdit");
 
+            Assert.True(edited.IsDisposed);
             Assert.Equal(new[] { "/usr/bin/editor", "\"%1\"" }, shown);
             RegistryKey key = Registry.ClassesRoot.OpenSubKey(@"txtfile\shell\edit");
             Assert.Equal("Edit It", key.GetValue(null));

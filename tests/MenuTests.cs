@@ -40,14 +40,17 @@ namespace Right_Click_Editor.Tests
             SeedText();
             RightClickEditor window = OpenSeven();
             Select(window, "Text Document(.txt)");
+            AddNewMenu shown = null;
             WhenShown<AddNewMenu>(dialog =>
             {
+                shown = dialog;
                 Field<TextBox>(dialog, "textBoxName").Text = "tools";
                 Field<Button>(dialog, "buttonAddMenu").PerformClick();
             });
 
             Click(window, "toolStripButtonAddMenu");
 
+            Assert.True(shown.IsDisposed);
             RegistryKey menu = Registry.ClassesRoot.OpenSubKey(@"txtfile\shell\tools");
             Assert.Equal("tools", menu.GetValue("MUIVerb"));
             Assert.Equal(@"%SystemRoot%\System32\shell32.dll,46", menu.GetValue("Icon"));

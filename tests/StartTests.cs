@@ -86,8 +86,10 @@ namespace Right_Click_Editor.Tests
         {
             RightClickEditor window = OpenWindow();
             string shown = null;
+            AboutBox1 box = null;
             WhenShown<AboutBox1>(about =>
             {
+                box = about;
                 shown = Field<Label>(about, "labelProductName").Text;
                 Field<Button>(about, "okButton").PerformClick();
             });
@@ -95,7 +97,7 @@ namespace Right_Click_Editor.Tests
             Click(window, "aboutToolStripMenuItem");
 
             Assert.StartsWith("RightClickEditor ", shown);
-            Assert.Empty(Application.OpenForms.OfType<AboutBox1>());
+            Assert.True(box.IsDisposed);
         }
 
         [Fact]
