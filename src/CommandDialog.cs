@@ -3,6 +3,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 #endregion
@@ -115,6 +116,15 @@ namespace Right_Click_Editor
             return x3;
         }
 
+        /// <summary>
+        /// True when the command runs cmd itself, as "cmd /c dir" or "C:\Windows\System32\cmd.exe /k";
+        /// a path that only holds the letters, such as "C:\cmdtools\x.exe", is no cmd command.
+        /// </summary>
+        public static bool IsCmd(string command)
+        {
+            return Regex.IsMatch(command, @"(^|[\\""])cmd(\.exe)?([ ""]|$)");
+        }
+
         #endregion
 
         #region Control events
@@ -150,9 +160,9 @@ namespace Right_Click_Editor
             // message is shown.
             if ((textBoxName.Text.Trim() != "") && (textBoxCommand.Text.Trim() != "") && (_fileExt != null))
             {
-                // Any command containing "cmd" anywhere (case-sensitive) skips both the existence
-                // check and the extension check below.
-                if (!textBoxCommand.Text.Trim().Contains("cmd")
+                // A command that runs cmd (case-sensitive) skips both the existence check and the
+                // extension check below.
+                if (!IsCmd(textBoxCommand.Text.Trim())
                     && (!File.Exists(textBoxCommand.Text.Trim())))
                 {
                     MessageBox.Show(
@@ -162,12 +172,11 @@ namespace Right_Click_Editor
                     return;
                 }
 
-                if (!textBoxCommand.Text.Trim().Contains("cmd"))
+                if (!IsCmd(textBoxCommand.Text.Trim()))
                 {
                     var tmp = new FileInfo(textBoxCommand.Text.Trim());
-                    // The extension comparison is case-sensitive, so "tool.EXE" is rejected here
-                    // while "tool.exe" passes.
-                    if (tmp.Extension != ".exe" && tmp.Extension != ".bat")
+                    // The extension is compared in lower case, so "tool.EXE" passes as "tool.exe" does.
+                    if (tmp.Extension.ToLowerInvariant() != ".exe" && tmp.Extension.ToLowerInvariant() != ".bat")
                     {
                         MessageBox.Show(
                             Right_Click_Editor.Properties.Resources.
@@ -199,6 +208,7 @@ namespace Right_Click_Editor
                 // All values are stored trimmed; the arguments default to "%1" in quotes from the
                 // designer.
                 _rcEditor.add_item(_fileExt, textBoxName.Text.Trim(), textBoxCommand.Text.Trim(), textBoxArguments.Text.Trim(), textBoxIcon.Text.Trim());
+                DialogResult = DialogResult.OK;
             }
         }
 
@@ -292,7 +302,7 @@ namespace Right_Click_Editor
             // 
             // buttonAddCommand
             // 
-            buttonAddCommand.DialogResult = System.Windows.Forms.DialogResult.OK;
+            buttonAddCommand.DialogResult = System.Windows.Forms.DialogResult.None;
             buttonAddCommand.Image = ((System.Drawing.Image) (resources.GetObject("buttonAddCommand.Image")));
             buttonAddCommand.Location = new System.Drawing.Point(251, 146);
             buttonAddCommand.Name = "buttonAddCommand";

@@ -76,7 +76,7 @@ namespace Right_Click_Editor
             // 
             // buttonAddCommand
             // 
-            this.buttonAddCommand.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.buttonAddCommand.DialogResult = System.Windows.Forms.DialogResult.None;
             this.buttonAddCommand.Image = (System.Drawing.Image)resources.GetObject("buttonAddCommand.Image");
             this.buttonAddCommand.Location = new System.Drawing.Point(251, 146);
             this.buttonAddCommand.Name = "buttonAddCommand";

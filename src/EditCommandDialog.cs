@@ -30,12 +30,12 @@ namespace Right_Click_Editor
 
                 // A quoted program path is split at the quotes. For example, "\"C:\a b\x.exe\" %1"
                 // gives the command C:\a b\x.exe and the arguments %1. The +2 skips both quote
-                // marks.
+                // marks, up to the end when the closing one is missing.
                 if (_shellmenu.Command.StartsWith("\""))
                 {
                     var parameters = _shellmenu.Command.Split('"');
                     textBoxCommand.Text = parameters[1];
-                    textBoxArguments.Text = _shellmenu.Command.Substring(parameters[1].Length + 2).Trim();
+                    textBoxArguments.Text = _shellmenu.Command.Substring(Math.Min(parameters[1].Length + 2, _shellmenu.Command.Length)).Trim();
                 }
                 else if (_shellmenu.Command.Contains(".exe"))
                 {
@@ -118,8 +118,8 @@ namespace Right_Click_Editor
             if ((textBoxName.Text == "" || textBoxCommand.Text == "") || _fileExt == null)
                 return;
 
-            // Any command containing "cmd" skips the existence check.
-            var checkCmd = textBoxCommand.Text.Trim().Contains("cmd");
+            // A command that runs cmd skips the existence check.
+            var checkCmd = CommandDialog.IsCmd(textBoxCommand.Text.Trim());
             if (!(checkCmd || File.Exists(textBoxCommand.Text.Trim())))
             {
                 MessageBox.Show(Resources.CommandDialog_Specified_file_not_found, Resources.CommandDialog_File_not_found,
@@ -128,7 +128,7 @@ namespace Right_Click_Editor
             }
 
             var fileExtension = new FileInfo(textBoxCommand.Text.Trim());
-            if (!textBoxCommand.Text.Trim().Contains("cmd") && fileExtension.Extension != ".exe" ^ fileExtension.Extension == ".bat")
+            if (!CommandDialog.IsCmd(textBoxCommand.Text.Trim()) && fileExtension.Extension.ToLowerInvariant() != ".exe" ^ fileExtension.Extension.ToLowerInvariant() == ".bat")
             {
                 MessageBox.Show(Resources.CommandDialog_Specified_file_is_not_allowed,
                     Resources.CommandDialog_File_not_allowed, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -147,6 +147,7 @@ namespace Right_Click_Editor
             }
 
             _rcEditor.edit_item(_shellmenu, textBoxName.Text.Trim(), textBoxCommand.Text.Trim(), textBoxArguments.Text.Trim(), textBoxIcon.Text.Trim());
+            DialogResult = DialogResult.OK;
         }
     }
 }

@@ -592,7 +592,7 @@ namespace Right_Click_Editor
         {
             if (_shellExtMode && treeViewMenus.SelectedNode != null)
             {
-                if (treeViewMenus.SelectedNode.Parent.Text == Resources.RightClickEditor_Hidden)
+                if (treeViewMenus.SelectedNode.Parent != null && treeViewMenus.SelectedNode.Parent.Text == Resources.RightClickEditor_Hidden)
                 {
                     foreach (ShellExt i in _rcEditor.HiddenShellExts)
                     {
@@ -827,6 +827,7 @@ namespace Right_Click_Editor
                 toolStripButtonRemove.Enabled = false;
                 BackButton.Enabled = false;
                 _shellExtMode = true;
+                _searched = false;
                 toolStripButtonShellExt.Text = Resources.RightClickEditor_Shell_Menus;
                 toolStripButtonSearch.Image = Resources.search_48;
                 toolStripButtonSearch.Text = Resources.RightClickEditor_Search;
@@ -1012,8 +1013,8 @@ namespace Right_Click_Editor
         {
             try
             {
-                // The path is built from the working directory at the time of the click.
-                Process.Start(Directory.GetCurrentDirectory() + @"\Help\LearntouseRightClickEditor.html");
+                // The path is built from the program's own folder.
+                Process.Start(Application.StartupPath + @"\Help\LearntouseRightClickEditor.html");
             }
             catch (Exception)
             {

@@ -67,6 +67,7 @@ namespace Right_Click_Editor.Tests
                 var shown = c[3] == null ? null : Answer(c[3], DialogResult.No);
                 Fill(dialog, c[0], c[1], "", c[2]);
                 Assert.Equal(c[3] == null ? 0 : 1, shown == null ? 0 : shown.Count);
+                Assert.Equal(DialogResult.None, dialog.DialogResult);
             }
             Assert.Equal(new[] { "edit", "open" }, Registry.ClassesRoot.OpenSubKey(@"txtfile\shell").GetSubKeyNames().OrderBy(n => n));
 
@@ -74,6 +75,7 @@ namespace Right_Click_Editor.Tests
             accepted.Show();
             Fill(accepted, "cmd", "cmd /c dir", "");
             Assert.Equal("cmd /c dir ", Command(@"txtfile\shell\cmd"));
+            Assert.Equal(DialogResult.OK, accepted.DialogResult);
         }
 
         [Fact]
@@ -148,6 +150,7 @@ namespace Right_Click_Editor.Tests
                 var shown = Answer(c[2], DialogResult.No);
                 Fill(dialog, "Changed", c[0], "", c[1]);
                 Assert.Single(shown);
+                Assert.Equal(DialogResult.None, dialog.DialogResult);
             }
             Assert.Null(Registry.ClassesRoot.OpenSubKey(@"txtfile\shell\edit").GetValue(null));
         }
