@@ -49,9 +49,12 @@ public sealed partial class FileAssociationRegistrar
                     cmd.SetValue(null, @"" + argStrFilePath + " " + @argStrExtraParam);
                 }
 
+                cmd.Close();
+                rk.Close();
                 GenerateRegFile(false);
             }
 
+            key.Close();
         }
     }
 
@@ -88,6 +91,8 @@ public sealed partial class FileAssociationRegistrar
                 Debug.Assert(cmd != null, @"cmd != null");
                 cmd.SetValue(null, @"" + argStrFilePath + " " + @argStrExtraParam);
             }
+            cmd.Close();
+            rk.Close();
 
             GenerateRegFile(false);
         }

@@ -28,9 +28,11 @@ namespace Right_Click_Editor
                 {
                     ProgID = source.GetValue(null).ToString();
                 }
+                source.Close();
                 return Registry.ClassesRoot.CreateSubKey(ProgID + @"\shell\" + KeyName);
             }
-            else return Registry.ClassesRoot.CreateSubKey(ExtName + @"\shell\" + KeyName);
+            source.Close();
+            return Registry.ClassesRoot.CreateSubKey(ExtName + @"\shell\" + KeyName);
         }
     }
 }

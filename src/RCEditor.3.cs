@@ -115,6 +115,8 @@ namespace Right_Click_Editor
                     if (allKeys.Contains<string>(fileType) || fileType == "Directory\\Background")
                     {
                         RegistryKey type_RGkey = Registry.ClassesRoot.OpenSubKey(fileType);
+                        if (type_RGkey == null)
+                            continue;
 
                         //Display Shell item
                         if (!shellExtsCheck)
@@ -558,11 +560,11 @@ namespace Right_Click_Editor
             if (fileExt.StartsWith("."))
             {
                 int pos = itemKeyName.LastIndexOf(fileExt.Substring(1));
-                des_RGKey = Registry.ClassesRoot.CreateSubKey(accessPath + @"\shell\" + itemKeyName.Substring(0, pos));
+                des_RGKey = Registry.ClassesRoot.CreateSubKey(accessPath + @"\shell\" + itemKeyName.Substring(0, pos < 0 ? itemKeyName.Length : pos));
             }
             else
             {
-                des_RGKey = Registry.ClassesRoot.CreateSubKey(accessPath + @"\shell\" + itemKeyName.Substring(0, itemKeyName.LastIndexOf(fileExt)));
+                des_RGKey = Registry.ClassesRoot.CreateSubKey(accessPath + @"\shell\" + (itemKeyName.LastIndexOf(fileExt) < 0 ? itemKeyName : itemKeyName.Substring(0, itemKeyName.LastIndexOf(fileExt))));
             }
             RegistryIO.registry_move(src_RGKey, des_RGKey);
 
@@ -720,8 +722,8 @@ namespace Right_Click_Editor
                 return Windows.Vista;
             }
 
-            // compare with win 7
-            else if (VersionMajor == 6 && VersionMinor == 1)
+            // compare with win 7 (8, 8.1 and 10 have its menus too)
+            else if ((VersionMajor == 6 && VersionMinor >= 1 && VersionMinor <= 3) || VersionMajor == 10)
             {
                 return Windows.Seven;
             }
@@ -881,11 +883,11 @@ namespace Right_Click_Editor
 
             if (RegistryIO.registry_move(registrySource_RGKey, registryDestination_RGKey))
             {
-                //Deleting empty fileExt item from "HKEY_LOCAL_MACHINE\Software\ZalroVia\Right Click Editor\HiddenExts"
+                //Deleting empty fileType item from "HKEY_LOCAL_MACHINE\Software\ZalroVia\Right Click Editor\HiddenExts\<fileExt>"
                 RegistryKey ext_RGKey = Registry.LocalMachine.OpenSubKey(custom_settings_path + "\\HiddenExts\\" + hiddenShellExt.extName + "\\" + hiddenShellExt.fileType + @"\shellex\ContextMenuHandlers");
                 if (ext_RGKey.SubKeyCount == 0)
                 {
-                    Registry.LocalMachine.DeleteSubKeyTree(custom_settings_path + "\\HiddenExts\\" + hiddenShellExt.extName);
+                    Registry.LocalMachine.DeleteSubKeyTree(custom_settings_path + "\\HiddenExts\\" + hiddenShellExt.extName + "\\" + hiddenShellExt.fileType);
                 }
 
             }

@@ -396,10 +396,10 @@ namespace Right_Click_Editor {
             RegistryKey destination;
             if (fileExt.StartsWith(".")) {
                 int index = itemKeyName.LastIndexOf(fileExt.Substring(1), StringComparison.Ordinal);
-                destination = Registry.ClassesRoot.CreateSubKey(ext + @"\shell\" + itemKeyName.Substring(0, index));
+                destination = Registry.ClassesRoot.CreateSubKey(ext + @"\shell\" + itemKeyName.Substring(0, index < 0 ? itemKeyName.Length : index));
             }
             else {
-                destination = Registry.ClassesRoot.CreateSubKey(ext + @"\shell\" + itemKeyName.Substring(0, itemKeyName.LastIndexOf(fileExt, StringComparison.Ordinal)));
+                destination = Registry.ClassesRoot.CreateSubKey(ext + @"\shell\" + (itemKeyName.LastIndexOf(fileExt, StringComparison.Ordinal) < 0 ? itemKeyName : itemKeyName.Substring(0, itemKeyName.LastIndexOf(fileExt, StringComparison.Ordinal))));
             }
             RegistryIO.registry_move(source, destination);
             subMenu.SetValue("SubCommands", command);
@@ -510,9 +510,13 @@ namespace Right_Click_Editor {
                         case 0:
                             return Windows.Vista;
                         case 1:
+                        case 2:
+                        case 3:
                             return Windows.Seven;
                     }
                     break;
+                case 10:
+                    return Windows.Seven;
             }
             return Windows.XP;
         }
@@ -627,7 +631,7 @@ namespace Right_Click_Editor {
                         @"SOFTWARE\ZalroVia\Right Click Editor\HiddenExts\" + hiddenShellExt.ExtName + @"\" + hiddenShellExt.FileType +
                         @"\shellex\ContextMenuHandlers");
                 if (parent != null && parent.SubKeyCount == 0) {
-                    Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\ZalroVia\Right Click Editor\HiddenExts\" + hiddenShellExt.ExtName);
+                    Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\ZalroVia\Right Click Editor\HiddenExts\" + hiddenShellExt.ExtName + @"\" + hiddenShellExt.FileType);
                 }
             }
         }

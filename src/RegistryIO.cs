@@ -15,7 +15,7 @@ namespace Right_Click_Editor
                 {
                     foreach (string valueName in sourceKey.GetValueNames())
                     {
-                        destinationKey.SetValue(valueName, sourceKey.GetValue(valueName), sourceKey.GetValueKind(valueName));
+                        destinationKey.SetValue(valueName, sourceKey.GetValue(valueName, null, RegistryValueOptions.DoNotExpandEnvironmentNames), sourceKey.GetValueKind(valueName));
                     }
                 }
 
@@ -26,6 +26,8 @@ namespace Right_Click_Editor
                         RegistryKey destkey = destinationKey.CreateSubKey(subkeyName);
                         RegistryKey sourcekey = sourceKey.OpenSubKey(subkeyName);
                         registry_copy(sourcekey, destkey);
+                        destkey.Close();
+                        sourcekey.Close();
                     }
                 }
             }

@@ -173,6 +173,7 @@ namespace Right_Click_Editor.Tests
         public void HideMovesTheCommandUnderHidden()
         {
             SeedText();
+            Seed(@"txtfile\shell\edit").SetValue("Icon", "%HOME%.ico", RegistryValueKind.ExpandString);
             RightClickEditor window = OpenWindow();
             Open(window, "Text Document(.txt)");
             Select(window, "edit");
@@ -182,6 +183,7 @@ namespace Right_Click_Editor.Tests
 
             Assert.Null(Registry.ClassesRoot.OpenSubKey(@"txtfile\shell\edit"));
             Assert.Equal("\"/usr/bin/editor\" \"%1\"", Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ZalroVia\Right Click Editor\.txt\edit\command").GetValue(null));
+            Assert.Equal("%HOME%.ico", Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ZalroVia\Right Click Editor\.txt\edit").GetValue("Icon", null, RegistryValueOptions.DoNotExpandEnvironmentNames));
             Assert.Equal(new[] { "Hidden", "Hidden/edit" }, Nodes(window));
             Assert.Empty(Items(window));
         }

@@ -66,14 +66,27 @@ namespace Right_Click_Editor.Tests
         [Fact]
         public void UndoHideMovesTheHandlerBack()
         {
+            const string Background = @"HiddenExts\Directory\Background\Directory\Background\shellex\ContextMenuHandlers\Sharing";
             SeedHidden(Hidden, Clsid);
+            SeedHidden(@"HiddenExts\Directory\Directory\shellex\ContextMenuHandlers\Sharing", Clsid);
+            SeedHidden(Background, Clsid);
             RightClickEditor window = OpenHandlers();
+            SelectNode(window, "Hidden/*");
+            SelectNode(window, "Hidden");
+            Click(window, "toolStripButtonMoveFromMenu");
             SelectNode(window, "Hidden/*");
 
             Click(window, "toolStripButtonMoveFromMenu");
+            SelectNode(window, "Hidden/directory");
+            Click(window, "toolStripButtonMoveFromMenu");
 
             Assert.Equal(Clsid, Active().GetValue(null));
-            Assert.Equal(new[] { "*", "Hidden", "Text Document(.txt)" }, SortedNodes(window));
+            Assert.NotNull(Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ZalroVia\Right Click Editor\" + Background));
+            Assert.Equal(new[] { "*", "Hidden", @"Hidden/Directory\Background", "Text Document(.txt)" }, SortedNodes(window));
+
+            SeedHidden(@"HiddenExts\Directory\Directory\shellex\ContextMenuHandlers\Sharing", Clsid);
+            new RCEditor().undo_hide_shellex_item(new shellExt { extName = "Directory", fileType = "Directory", keyName = "Sharing" });
+            Assert.NotNull(Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ZalroVia\Right Click Editor\" + Background));
         }
 
         [Fact]

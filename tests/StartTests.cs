@@ -18,6 +18,7 @@ namespace Right_Click_Editor.Tests
             Assert.Contains("Text Document(.txt)", items);
             Assert.Contains("*", items);
             Assert.Contains(@"Directory\Background", items);
+            Assert.Contains(new RCEditor().shellMenus, menu => menu.keyName == "scan");
         }
 
         [Fact]
