@@ -564,7 +564,8 @@ namespace Right_Click_Editor
             }
             else
             {
-                des_RGKey = Registry.ClassesRoot.CreateSubKey(accessPath + @"\shell\" + (itemKeyName.LastIndexOf(fileExt) < 0 ? itemKeyName : itemKeyName.Substring(0, itemKeyName.LastIndexOf(fileExt))));
+                int pos = itemKeyName.LastIndexOf(fileExt);
+                des_RGKey = Registry.ClassesRoot.CreateSubKey(accessPath + @"\shell\" + itemKeyName.Substring(0, pos < 0 ? itemKeyName.Length : pos));
             }
             RegistryIO.registry_move(src_RGKey, des_RGKey);
 

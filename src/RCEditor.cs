@@ -399,7 +399,8 @@ namespace Right_Click_Editor {
                 destination = Registry.ClassesRoot.CreateSubKey(ext + @"\shell\" + itemKeyName.Substring(0, index < 0 ? itemKeyName.Length : index));
             }
             else {
-                destination = Registry.ClassesRoot.CreateSubKey(ext + @"\shell\" + (itemKeyName.LastIndexOf(fileExt, StringComparison.Ordinal) < 0 ? itemKeyName : itemKeyName.Substring(0, itemKeyName.LastIndexOf(fileExt, StringComparison.Ordinal))));
+                int index = itemKeyName.LastIndexOf(fileExt, StringComparison.Ordinal);
+                destination = Registry.ClassesRoot.CreateSubKey(ext + @"\shell\" + itemKeyName.Substring(0, index < 0 ? itemKeyName.Length : index));
             }
             RegistryIO.registry_move(source, destination);
             subMenu.SetValue("SubCommands", command);
