@@ -23,11 +23,11 @@ namespace Right_Click_Editor
                 {
                     foreach (string subkeyName in sourceKey.GetSubKeyNames())
                     {
-                        RegistryKey destkey = destinationKey.CreateSubKey(subkeyName);
-                        RegistryKey sourcekey = sourceKey.OpenSubKey(subkeyName);
-                        registry_copy(sourcekey, destkey);
-                        destkey.Close();
-                        sourcekey.Close();
+                        RegistryKey destinationSubKey = destinationKey.CreateSubKey(subkeyName);
+                        RegistryKey sourceSubKey = sourceKey.OpenSubKey(subkeyName);
+                        registry_copy(sourceSubKey, destinationSubKey);
+                        destinationSubKey.Close();
+                        sourceSubKey.Close();
                     }
                 }
             }
@@ -36,8 +36,7 @@ namespace Right_Click_Editor
         //For registry inner move
         public static bool registry_move(RegistryKey sourceKey, RegistryKey destinationKey)
         {
-            string strkey = sourceKey.Name;
-            string[] subKeyTreeArray = strkey.Split('\\');
+            string[] subKeyTreeArray = sourceKey.Name.Split('\\');
             string subKeyTree = "";
             for (int i = 1; i < subKeyTreeArray.Length; i++)
             {
@@ -59,7 +58,7 @@ namespace Right_Click_Editor
                     {
                         Registry.ClassesRoot.CreateSubKey(subKeyTree);
                     }
-                    catch (UnauthorizedAccessException e1)
+                    catch (UnauthorizedAccessException)
                     {
                         MessageBox.Show(Properties.Resources.RcEditor_Windows_doesn_t_permit_the_operation, Properties.Resources.RcEditor_Access_Denied, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
@@ -79,7 +78,7 @@ namespace Right_Click_Editor
                     {
                         Registry.LocalMachine.CreateSubKey(subKeyTree);
                     }
-                    catch (UnauthorizedAccessException e2)
+                    catch (UnauthorizedAccessException)
                     {
                         MessageBox.Show(Properties.Resources.RcEditor_Windows_doesn_t_permit_the_operation, Properties.Resources.RcEditor_Access_Denied, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
@@ -97,7 +96,7 @@ namespace Right_Click_Editor
                     {
                         Registry.CurrentUser.CreateSubKey(subKeyTree);
                     }
-                    catch (UnauthorizedAccessException e3)
+                    catch (UnauthorizedAccessException)
                     {
                         MessageBox.Show(Properties.Resources.RcEditor_Windows_doesn_t_permit_the_operation, Properties.Resources.RcEditor_Access_Denied, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
@@ -115,7 +114,7 @@ namespace Right_Click_Editor
                     {
                         Registry.CurrentConfig.CreateSubKey(subKeyTree);
                     }
-                    catch (UnauthorizedAccessException e4)
+                    catch (UnauthorizedAccessException)
                     {
                         MessageBox.Show(Properties.Resources.RcEditor_Windows_doesn_t_permit_the_operation, Properties.Resources.RcEditor_Access_Denied, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
@@ -133,7 +132,7 @@ namespace Right_Click_Editor
                     {
                         Registry.Users.CreateSubKey(subKeyTree);
                     }
-                    catch (UnauthorizedAccessException e5)
+                    catch (UnauthorizedAccessException)
                     {
                         MessageBox.Show(Properties.Resources.RcEditor_Windows_doesn_t_permit_the_operation, Properties.Resources.RcEditor_Access_Denied, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
