@@ -82,11 +82,11 @@ namespace Right_Click_Editor {
 
                     // Check against root sub keys and against "Directory\Background" key
                     if (this._allKeys.Contains(shellKeyFileType, StringComparer.OrdinalIgnoreCase) || shellKeyFileType == @"Directory\Background") {
-                        RegistryKey shellx = Registry.ClassesRoot.OpenSubKey(shellKeyFileType);
+                        RegistryKey typeKey = Registry.ClassesRoot.OpenSubKey(shellKeyFileType);
                         if (!shellExtsCheck) {
-                            if (shellx != null && (shellx.GetSubKeyNames().Contains("shell") || shellx.GetSubKeyNames().Contains("Shell"))) {
+                            if (typeKey != null && (typeKey.GetSubKeyNames().Contains("shell") || typeKey.GetSubKeyNames().Contains("Shell"))) {
                                 // Context menu items
-                                RegistryKey shellKeyFolder = shellx.OpenSubKey("shell") ?? shellx.OpenSubKey("Shell");
+                                RegistryKey shellKeyFolder = typeKey.OpenSubKey("shell") ?? typeKey.OpenSubKey("Shell");
                                 if (shellKeyFolder != null && shellKeyFolder.SubKeyCount > 0) {
                                     var commandNames = shellKeyFolder.GetSubKeyNames();
                                     foreach (var commandName in commandNames) {
@@ -96,13 +96,12 @@ namespace Right_Click_Editor {
 
                                         if (Version == Windows.Seven) {
                                             if (command != null && command.GetValueNames().Contains("SubCommands")) {
-                                                var menuNameCaset = commandName;
-                                                var k = new CascadingMenu {
+                                                var cascadingMenu = new CascadingMenu {
                                                     ExtName = shellKey,
-                                                    CascadingMenuName = menuNameCaset,
-                                                    Items = this.get_items_menu(menuNameCaset, shellKey)
+                                                    CascadingMenuName = commandName,
+                                                    Items = this.get_items_menu(commandName, shellKey)
                                                 };
-                                                CascadingMenus.Add(k);
+                                                CascadingMenus.Add(cascadingMenu);
                                                 continue;
                                             }
                                         }
@@ -136,8 +135,8 @@ namespace Right_Click_Editor {
                                                 menuSet.FileType = shellKeyFileType;
 
                                                 if (shellKey.StartsWith(".")) {
-                                                    if (shellx.GetValue(null) != null && shellx.GetValue(null).ToString() != "") {
-                                                        menuSet.TypeDescription = shellx.GetValue(null).ToString();
+                                                    if (typeKey.GetValue(null) != null && typeKey.GetValue(null).ToString() != "") {
+                                                        menuSet.TypeDescription = typeKey.GetValue(null).ToString();
                                                     }
                                                     else if (shellKeyFileType.StartsWith(".")) {
                                                         menuSet.TypeDescription = shellKeyFileType.Split('.')[1].ToUpper() + " File";
@@ -167,12 +166,12 @@ namespace Right_Click_Editor {
                         // shellEx
                         else {
                             if (
-                                shellx != null && (shellx.GetSubKeyNames().Contains("shellex") ||
-                                 shellx.GetSubKeyNames().Contains("ShellEx") ||
-                                 shellx.GetSubKeyNames().Contains("Shellex") ||
-                                 shellx.GetSubKeyNames().Contains("shellEx"))) {
-                                var shellExFolder = shellx.OpenSubKey("shellex") ?? shellx.OpenSubKey("ShellEx") ??
-                                                    shellx.OpenSubKey("Shellex") ?? shellx.OpenSubKey("shellEx");
+                                typeKey != null && (typeKey.GetSubKeyNames().Contains("shellex") ||
+                                 typeKey.GetSubKeyNames().Contains("ShellEx") ||
+                                 typeKey.GetSubKeyNames().Contains("Shellex") ||
+                                 typeKey.GetSubKeyNames().Contains("shellEx"))) {
+                                var shellExFolder = typeKey.OpenSubKey("shellex") ?? typeKey.OpenSubKey("ShellEx") ??
+                                                    typeKey.OpenSubKey("Shellex") ?? typeKey.OpenSubKey("shellEx");
                                 if (shellExFolder != null && shellExFolder.GetSubKeyNames().Contains("ContextMenuHandlers", StringComparer.OrdinalIgnoreCase)) {
                                     var shellExContextMenuHandlers = shellExFolder.OpenSubKey("ContextMenuHandlers");
 
@@ -186,26 +185,26 @@ namespace Right_Click_Editor {
                                             };
                                             if (shellHandler.StartsWith("{") && shellHandler.LastIndexOf("}", StringComparison.Ordinal) == shellHandler.Length - 1) {
                                                 shellExTmp.CLSID = shellHandler;
-                                                var name = Registry.ClassesRoot.OpenSubKey(@"CLSID\" + shellHandler);
-                                                if (name != null) {
-                                                    if (name.GetValue(null) != null)
+                                                var clsid = Registry.ClassesRoot.OpenSubKey(@"CLSID\" + shellHandler);
+                                                if (clsid != null) {
+                                                    if (clsid.GetValue(null) != null)
                                                     {
-                                                        shellExTmp.Name = name.GetValue(null).ToString();
+                                                        shellExTmp.Name = clsid.GetValue(null).ToString();
                                                         tmpItemSet.Add(shellExTmp);
                                                     }
                                                 }
                                             }
                                             else {
-                                                var keyName = shellExContextMenuHandlers.OpenSubKey(shellHandler);
-                                                if (keyName != null && keyName.GetValue(null) != null) {
-                                                    var CLSID = keyName.GetValue(null).ToString();
+                                                var handlerKey = shellExContextMenuHandlers.OpenSubKey(shellHandler);
+                                                if (handlerKey != null && handlerKey.GetValue(null) != null) {
+                                                    var CLSID = handlerKey.GetValue(null).ToString();
                                                     if (CLSID.StartsWith("{") && CLSID.LastIndexOf("}", StringComparison.Ordinal) == CLSID.Length - 1) {
                                                         shellExTmp.Name = shellHandler;
                                                         shellExTmp.CLSID = CLSID;
-                                                        RegistryKey name = Registry.ClassesRoot.OpenSubKey(@"CLSID\" + CLSID);
-                                                        if (name != null) {
-                                                            if (name.GetValue(null) != null) {
-                                                                shellExTmp.Name = name.GetValue(null).ToString();
+                                                        RegistryKey clsid = Registry.ClassesRoot.OpenSubKey(@"CLSID\" + CLSID);
+                                                        if (clsid != null) {
+                                                            if (clsid.GetValue(null) != null) {
+                                                                shellExTmp.Name = clsid.GetValue(null).ToString();
                                                             }
                                                             tmpItemSet.Add(shellExTmp);
                                                         }
@@ -241,11 +240,11 @@ namespace Right_Click_Editor {
                         if (!destination.GetValueNames().Contains("MUIVerb")) {
                             destination.SetValue("MUIVerb", title);
                         }
-                        RegistryKey ext = Registry.ClassesRoot.CreateSubKey(shellMenu.FileType + @"\shell\" + menuName);
-                        if (ext != null) {
+                        RegistryKey menu = Registry.ClassesRoot.CreateSubKey(shellMenu.FileType + @"\shell\" + menuName);
+                        if (menu != null) {
                             string commands = "";
-                            if (ext.GetValue("SubCommands") != null) {
-                                commands = ext.GetValue("SubCommands").ToString();
+                            if (menu.GetValue("SubCommands") != null) {
+                                commands = menu.GetValue("SubCommands").ToString();
                             }
                             if (shellMenu.ExtName.StartsWith(".")) {
                                 commands = commands + shellMenu.KeyName + shellMenu.ExtName.Substring(1) + ";";
@@ -253,7 +252,7 @@ namespace Right_Click_Editor {
                             else {
                                 commands = commands + shellMenu.KeyName + shellMenu.ExtName + ";";
                             }
-                            ext.SetValue("SubCommands", commands);
+                            menu.SetValue("SubCommands", commands);
                         }
                         this.Generate_Menu_Data();
                     }
@@ -292,35 +291,32 @@ namespace Right_Click_Editor {
                                     RegistryKey background = hiddenItems.OpenSubKey(@"Directory\Background");
                                     if (background != null) {
                                         foreach (var keyName in background.GetSubKeyNames()) {
-                                            var hitmp = new HiddenItems();
-                                            hitmp.ExtName = @"Directory\Background";
-                                            hitmp.KeyName = keyName;
-                                            RegistryKey command1 = background.OpenSubKey(keyName);
-                                            if (command1 != null && command1.GetValue(null) != null && command1.GetValue(null).ToString() != "") {
-                                                RegistryKey command2 = background.OpenSubKey(keyName);
-                                                if (command2 != null)
-                                                    hitmp.MenuName = command2.GetValue(null).ToString();
+                                            var hiddenItem = new HiddenItems();
+                                            hiddenItem.ExtName = @"Directory\Background";
+                                            hiddenItem.KeyName = keyName;
+                                            RegistryKey command = background.OpenSubKey(keyName);
+                                            if (command != null && command.GetValue(null) != null && command.GetValue(null).ToString() != "") {
+                                                hiddenItem.MenuName = command.GetValue(null).ToString();
                                             }
                                             else {
-                                                hitmp.MenuName = keyName;
+                                                hiddenItem.MenuName = keyName;
                                             }
-                                            hiddenList.Add(hitmp);
+                                            hiddenList.Add(hiddenItem);
                                         }
                                     }
                                 }
                                 else {
-                                    var hitmp = new HiddenItems();
-                                    hitmp.ExtName = extName;
-                                    hitmp.KeyName = fileType;
+                                    var hiddenItem = new HiddenItems();
+                                    hiddenItem.ExtName = extName;
+                                    hiddenItem.KeyName = fileType;
                                     RegistryKey command = ext.OpenSubKey(fileType);
                                     if (command != null && command.GetValue(null) != null && command.GetValue(null).ToString() != "") {
-                                        RegistryKey command2 = ext.OpenSubKey(fileType);
-                                        if (command2 != null) hitmp.MenuName = command2.GetValue(null).ToString();
+                                        hiddenItem.MenuName = command.GetValue(null).ToString();
                                     }
                                     else {
-                                        hitmp.MenuName = fileType;
+                                        hiddenItem.MenuName = fileType;
                                     }
-                                    hiddenList.Add(hitmp);
+                                    hiddenList.Add(hiddenItem);
                                 }
                             }
                         }
@@ -382,11 +378,11 @@ namespace Right_Click_Editor {
             var subMenu = Registry.ClassesRoot.CreateSubKey(ext + @"\shell\" + menuName);
             string command = "";
             if (subMenu.GetValue("SubCommands") != null) {
-                string[] commandOptions = (subMenu.GetValue("SubCommands").ToString()).Split(';');
-                foreach (string k in commandOptions) {
-                    if (k != "") {
-                        if (k != itemKeyName) {
-                            command = command + k + ";";
+                string[] commandOptions = subMenu.GetValue("SubCommands").ToString().Split(';');
+                foreach (string subCommand in commandOptions) {
+                    if (subCommand != "") {
+                        if (subCommand != itemKeyName) {
+                            command = command + subCommand + ";";
                         }
                     }
                 }
@@ -416,10 +412,10 @@ namespace Right_Click_Editor {
             var item = Registry.ClassesRoot.CreateSubKey(ext + @"\shell\" + menuName);
             if (item != null) {
                 if (item.GetValue("SubCommands") != null) {
-                    string[] commandOptions = (item.GetValue("SubCommands").ToString()).Split(';');
-                    foreach (var k in commandOptions) {
-                        if (k != "") {
-                            this.move_from_menu(menuName, fileExt, k);
+                    string[] commandOptions = item.GetValue("SubCommands").ToString().Split(';');
+                    foreach (var subCommand in commandOptions) {
+                        if (subCommand != "") {
+                            this.move_from_menu(menuName, fileExt, subCommand);
                         }
                     }
                 }
@@ -439,21 +435,21 @@ namespace Right_Click_Editor {
             var subMenu = Registry.ClassesRoot.CreateSubKey(ext + @"\shell\" + menuName);
             if (subMenu != null) {
                 if (subMenu.GetValue("SubCommands") != null) {
-                    string[] commandOptions = (subMenu.GetValue("SubCommands").ToString()).Split(';');
-                    foreach (string k in commandOptions)
+                    string[] commandOptions = subMenu.GetValue("SubCommands").ToString().Split(';');
+                    foreach (string subCommand in commandOptions)
                     {
-                        if (k != "")
+                        if (subCommand != "")
                         {
-                            RegistryKey item = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\CommandStore\shell\" + k);
-                            MenuItems o = new MenuItems
+                            RegistryKey item = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\CommandStore\shell\" + subCommand);
+                            MenuItems menuItem = new MenuItems
                             {
-                                KeyName = k
+                                KeyName = subCommand
                             };
                             if (item != null && item.GetValue(null) != null && item.GetValue(null).ToString() != "")
-                                o.MenuName = item.GetValue(null).ToString();
+                                menuItem.MenuName = item.GetValue(null).ToString();
                             else
-                                o.MenuName = o.KeyName;
-                            tmpList.Add(o);
+                                menuItem.MenuName = menuItem.KeyName;
+                            tmpList.Add(menuItem);
                         }
                     }
                 }
@@ -564,46 +560,46 @@ namespace Right_Click_Editor {
                     var ext = hiddenItems.OpenSubKey(extName);
                     if (ext != null) {
                         foreach (var fileType in ext.GetSubKeyNames()) {
-                            RegistryKey background;
+                            RegistryKey handlers;
                             if (KeyNameIs(extName, "Directory") && KeyNameIs(fileType, "Background")) {
-                                background = ext.OpenSubKey(@"Background\Directory\Background\shellex\ContextMenuHandlers");
+                                handlers = ext.OpenSubKey(@"Background\Directory\Background\shellex\ContextMenuHandlers");
                             }
                             else {
-                                background = ext.OpenSubKey(fileType + @"\shellex\ContextMenuHandlers");
+                                handlers = ext.OpenSubKey(fileType + @"\shellex\ContextMenuHandlers");
                             }
-                            if (background != null) {
-                                foreach (var keyName in background.GetSubKeyNames()) {
-                                    var hitmp = new ShellExt {ExtName = extName, FileType = fileType, TypeDescription = this.generate_FileExtDesc(extName)};
+                            if (handlers != null) {
+                                foreach (var keyName in handlers.GetSubKeyNames()) {
+                                    var hiddenShellExt = new ShellExt {ExtName = extName, FileType = fileType, TypeDescription = this.generate_FileExtDesc(extName)};
                                     if (KeyNameIs(extName, "Directory") && KeyNameIs(fileType, "Background")) {
-                                        hitmp.ExtName = @"Directory\Background";
-                                        hitmp.TypeDescription = @"Directory\Background";
-                                        hitmp.FileType = @"Directory\Background";
+                                        hiddenShellExt.ExtName = @"Directory\Background";
+                                        hiddenShellExt.TypeDescription = @"Directory\Background";
+                                        hiddenShellExt.FileType = @"Directory\Background";
                                     }
-                                    hitmp.KeyName = keyName;
+                                    hiddenShellExt.KeyName = keyName;
                                     if (keyName.StartsWith("{") && keyName.LastIndexOf("}", StringComparison.Ordinal) == keyName.Length - 1) {
-                                        hitmp.CLSID = keyName;
+                                        hiddenShellExt.CLSID = keyName;
                                         RegistryKey clsid = Registry.ClassesRoot.OpenSubKey(@"CLSID\" + keyName);
                                         if (clsid != null) {
                                             if (clsid.GetValue(null) != null) {
-                                                hitmp.Name = clsid.GetValue(null).ToString();
-                                                shellExsTmp.Add(hitmp);
+                                                hiddenShellExt.Name = clsid.GetValue(null).ToString();
+                                                shellExsTmp.Add(hiddenShellExt);
                                             }
                                         }
                                     }
                                     else {
-                                        var keyTmp = background.OpenSubKey(keyName);
-                                        if (keyTmp != null && keyTmp.GetValue(null) != null) {
-                                            var keyNameValue = keyTmp.GetValue(null).ToString();
+                                        var handlerKey = handlers.OpenSubKey(keyName);
+                                        if (handlerKey != null && handlerKey.GetValue(null) != null) {
+                                            var keyNameValue = handlerKey.GetValue(null).ToString();
                                             if (keyNameValue.StartsWith("{") &&
                                                 keyNameValue.LastIndexOf("}", StringComparison.Ordinal) == keyNameValue.Length - 1) {
-                                                hitmp.Name = keyName;
-                                                hitmp.CLSID = keyNameValue;
+                                                hiddenShellExt.Name = keyName;
+                                                hiddenShellExt.CLSID = keyNameValue;
                                                 RegistryKey clsid = Registry.ClassesRoot.OpenSubKey(@"CLSID\" + keyNameValue);
                                                 if (clsid != null) {
                                                     if (clsid.GetValue(null) != null) {
-                                                        hitmp.Name = clsid.GetValue(null).ToString();
+                                                        hiddenShellExt.Name = clsid.GetValue(null).ToString();
                                                     }
-                                                    shellExsTmp.Add(hitmp);
+                                                    shellExsTmp.Add(hiddenShellExt);
                                                 }
                                             }
                                         }
@@ -620,13 +616,13 @@ namespace Right_Click_Editor {
 
 
         public void undo_hide_shellex_item(ShellExt hiddenShellExt) {
-            RegistryKey sourceTmp =
+            RegistryKey source =
                 Registry.LocalMachine.CreateSubKey(
                     @"SOFTWARE\ZalroVia\Right Click Editor\HiddenExts\" + hiddenShellExt.ExtName + @"\" + hiddenShellExt.FileType +
                     @"\shellex\ContextMenuHandlers\" + hiddenShellExt.KeyName);
-            RegistryKey destinationTmp =
+            RegistryKey destination =
                 Registry.ClassesRoot.CreateSubKey(hiddenShellExt.FileType + @"\shellex\ContextMenuHandlers\" + hiddenShellExt.KeyName);
-            if (RegistryIO.registry_move(sourceTmp, destinationTmp)) {
+            if (RegistryIO.registry_move(source, destination)) {
                 RegistryKey parent =
                     Registry.LocalMachine.OpenSubKey(
                         @"SOFTWARE\ZalroVia\Right Click Editor\HiddenExts\" + hiddenShellExt.ExtName + @"\" + hiddenShellExt.FileType +
@@ -644,19 +640,19 @@ namespace Right_Click_Editor {
             if (exts != null) {
                 var extSubKeys = exts.GetSubKeyNames();
                 if (!extSubKeys.Contains(name, StringComparer.OrdinalIgnoreCase)) {
-                    RegistryKey tmp = exts.CreateSubKey(name);
-                    if (tmp != null) {
-                        tmp.SetValue(null, name);
+                    RegistryKey menuKey = exts.CreateSubKey(name);
+                    if (menuKey != null) {
+                        menuKey.SetValue(null, name);
                         if (Version == Windows.Seven) {
-                            tmp.SetValue("Icon", icon);
+                            menuKey.SetValue("Icon", icon);
                         }
-                        RegistryKey tmp2 = tmp.CreateSubKey("command");
-                        if (tmp2 != null) {
+                        RegistryKey commandKey = menuKey.CreateSubKey("command");
+                        if (commandKey != null) {
                             if (arguments != "") {
-                                tmp2.SetValue(null, "\"" + command + "\" " + arguments);
+                                commandKey.SetValue(null, "\"" + command + "\" " + arguments);
                             }
                             else {
-                                tmp2.SetValue(null, command + " " + arguments);
+                                commandKey.SetValue(null, command + " " + arguments);
                             }
                         }
                         this.Generate_Menu_Data();
@@ -666,10 +662,10 @@ namespace Right_Click_Editor {
         }
 
         public ShellFileExt item_details(string fileExt, string menuname) {
-            foreach (var k in this.ShellMenus) {
-                if (k.ExtName == fileExt) {
-                    if (k.MenuName == menuname) {
-                        return k;
+            foreach (var shellMenu in this.ShellMenus) {
+                if (shellMenu.ExtName == fileExt) {
+                    if (shellMenu.MenuName == menuname) {
+                        return shellMenu;
                     }
                 }
             }
@@ -685,13 +681,13 @@ namespace Right_Click_Editor {
                     if (Version == Windows.Seven) {
                         key.SetValue("Icon", icon);
                     }
-                    RegistryKey key1 = key.CreateSubKey("command");
-                    if (key1 != null) {
+                    RegistryKey commandKey = key.CreateSubKey("command");
+                    if (commandKey != null) {
                         if (arguments != "") {
-                            key1.SetValue(null, "\"" + command + "\" " + arguments);
+                            commandKey.SetValue(null, "\"" + command + "\" " + arguments);
                         }
                         else {
-                            key1.SetValue(null, command + " " + arguments);
+                            commandKey.SetValue(null, command + " " + arguments);
                         }
                     }
                     this.Generate_Menu_Data();
