@@ -65,17 +65,17 @@ namespace Right_Click_Editor
 
         /// <summary>
         /// Builds the top-level file type list from four sources in turn: hidden items, cascading
-        /// menus, shell menus, then shell keys. filedata holds the extensions already listed, so a
+        /// menus, shell menus, then shell keys. extNames holds the extensions already listed, so a
         /// type found in several sources appears once, labelled by the first source that had it.
         /// </summary>
         private void listBox_Generator()
         {
             imageListBoxItems.Items.Clear();
-            List<string> filedata = new List<string>();
-            List<string> filedata2 = new List<string>();
+            List<string> extNames = new List<string>();
+            List<string> labels = new List<string>();
             foreach (HiddenItems i in _rcEditor.Hiddenitems)
             {
-                if (!filedata.Contains(i.ExtName))
+                if (!extNames.Contains(i.ExtName))
                 {
                     if (i.ExtName.StartsWith("."))
                     {
@@ -87,21 +87,21 @@ namespace Right_Click_Editor
                         if (!s.Contains("(."))
                         {
                             imageListBoxItems.Items.Add(s + "(" + i.ExtName + ")");
-                            filedata.Add(i.ExtName);
-                            filedata2.Add(s + "(" + i.ExtName + ")");
+                            extNames.Add(i.ExtName);
+                            labels.Add(s + "(" + i.ExtName + ")");
                         }
                         else
                         {
                             imageListBoxItems.Items.Add(s);
-                            filedata.Add(i.ExtName);
-                            filedata2.Add(s);
+                            extNames.Add(i.ExtName);
+                            labels.Add(s);
                         }
                     }
                     else
                     {
                         imageListBoxItems.Items.Add(i.ExtName);
-                        filedata.Add(i.ExtName);
-                        filedata2.Add(i.ExtName);
+                        extNames.Add(i.ExtName);
+                        labels.Add(i.ExtName);
                     }
                 }
             }
@@ -109,7 +109,7 @@ namespace Right_Click_Editor
             {
                 // The directory background is not added from the cascading menus, but it can still
                 // be listed from the other three sources.
-                if (!filedata.Contains(c.ExtName) && c.ExtName != Resources.RightClickEditor_Directory_Background)
+                if (!extNames.Contains(c.ExtName) && c.ExtName != Resources.RightClickEditor_Directory_Background)
                 {
                     if (c.ExtName.StartsWith("."))
                     {
@@ -117,21 +117,21 @@ namespace Right_Click_Editor
                         if (!s.Contains("(."))
                         {
                             imageListBoxItems.Items.Add(s + "(" + c.ExtName + ")");
-                            filedata.Add(c.ExtName);
-                            filedata2.Add(s + "(" + c.ExtName + ")");
+                            extNames.Add(c.ExtName);
+                            labels.Add(s + "(" + c.ExtName + ")");
                         }
                         else
                         {
                             imageListBoxItems.Items.Add(s);
-                            filedata.Add(c.ExtName);
-                            filedata2.Add(s);
+                            extNames.Add(c.ExtName);
+                            labels.Add(s);
                         }
                     }
                     else
                     {
                         imageListBoxItems.Items.Add(c.ExtName);
-                        filedata.Add(c.ExtName);
-                        filedata2.Add(c.ExtName);
+                        extNames.Add(c.ExtName);
+                        labels.Add(c.ExtName);
                     }
                 }
             }
@@ -139,7 +139,7 @@ namespace Right_Click_Editor
             {
                 if (i != null)
                 {
-                    if (!filedata.Contains(i.ExtName))
+                    if (!extNames.Contains(i.ExtName))
                     {
                         if (i.ExtName.StartsWith("."))
                         {
@@ -148,21 +148,21 @@ namespace Right_Click_Editor
                             if (!i.TypeDescription.Contains("(."))
                             {
                                 imageListBoxItems.Items.Add(i.TypeDescription + "(" + i.ExtName + ")");
-                                filedata.Add(i.ExtName);
-                                filedata2.Add(i.TypeDescription + "(" + i.ExtName + ")");
+                                extNames.Add(i.ExtName);
+                                labels.Add(i.TypeDescription + "(" + i.ExtName + ")");
                             }
                             else
                             {
                                 imageListBoxItems.Items.Add(i.TypeDescription);
-                                filedata.Add(i.ExtName);
-                                filedata2.Add(i.TypeDescription);
+                                extNames.Add(i.ExtName);
+                                labels.Add(i.TypeDescription);
                             }
                         }
                         else
                         {
                             imageListBoxItems.Items.Add(i.ExtName);
-                            filedata.Add(i.ExtName);
-                            filedata2.Add(i.ExtName);
+                            extNames.Add(i.ExtName);
+                            labels.Add(i.ExtName);
                         }
                     }
                 }
@@ -171,7 +171,7 @@ namespace Right_Click_Editor
             {
                 if (i != null)
                 {
-                    if (!filedata.Contains(i))
+                    if (!extNames.Contains(i))
                     {
                         if (i.StartsWith("."))
                         {
@@ -179,21 +179,21 @@ namespace Right_Click_Editor
                             if (!s.Contains("(."))
                             {
                                 imageListBoxItems.Items.Add(s + "(" + i + ")");
-                                filedata.Add(i);
-                                filedata2.Add(s + "(" + i + ")");
+                                extNames.Add(i);
+                                labels.Add(s + "(" + i + ")");
                             }
                             else
                             {
                                 imageListBoxItems.Items.Add(s);
-                                filedata.Add(i);
-                                filedata2.Add(s);
+                                extNames.Add(i);
+                                labels.Add(s);
                             }
                         }
                         else
                         {
                             imageListBoxItems.Items.Add(i);
-                            filedata.Add(i);
-                            filedata2.Add(i);
+                            extNames.Add(i);
+                            labels.Add(i);
                         }
                     }
                 }
@@ -201,7 +201,7 @@ namespace Right_Click_Editor
             // _fileList keeps the labels in the order they were added. The list box sorts itself,
             // so its indexes do not line up with _fileList. Search filters and restores from this
             // array, not from fresh registry data.
-            _fileList = filedata2.ToArray();
+            _fileList = labels.ToArray();
         }
 
 
@@ -216,7 +216,7 @@ namespace Right_Click_Editor
             if (fileExtName.Contains("(."))
             {
                 int index = fileExtName.LastIndexOf("(", StringComparison.Ordinal);
-                return (fileExtName.Substring(index + 1, fileExtName.Length - index - 2));
+                return fileExtName.Substring(index + 1, fileExtName.Length - index - 2);
             }
             else
             {
@@ -251,21 +251,21 @@ namespace Right_Click_Editor
         private void listBox_shellx_generator()
         {
             _rcEditor.Generate_Menu_Data(true);
-            List<string> x = new List<string>();
+            List<string> names = new List<string>();
             imageListBoxItems.Items.Clear();
             foreach (ShellExt i in _rcEditor.HiddenShellExts)
             {
-                if (!x.Contains(i.Name))
+                if (!names.Contains(i.Name))
                 {
-                    x.Add(i.Name);
+                    names.Add(i.Name);
                     imageListBoxItems.Items.Add(i.Name);
                 }
             }
             foreach (ShellExt i in _rcEditor.ShellExts)
             {
-                if (!x.Contains(i.Name))
+                if (!names.Contains(i.Name))
                 {
-                    x.Add(i.Name);
+                    names.Add(i.Name);
                     imageListBoxItems.Items.Add(i.Name);
                 }
             }
@@ -285,28 +285,28 @@ namespace Right_Click_Editor
             {
                 foreach (CascadingMenu i in _rcEditor.CascadingMenus)
                 {
-                    List<TreeNode> trmenu = new List<TreeNode>();
+                    List<TreeNode> menuNodes = new List<TreeNode>();
                     if (i.ExtName == fileExt)
                     {
                         foreach (MenuItems j in i.Items)
                         {
-                            trmenu.Add(new TreeNode(j.MenuName));
+                            menuNodes.Add(new TreeNode(j.MenuName));
                         }
-                        treeViewMenus.Nodes.Add(new TreeNode(i.CascadingMenuName, trmenu.ToArray()));
+                        treeViewMenus.Nodes.Add(new TreeNode(i.CascadingMenuName, menuNodes.ToArray()));
                     }
                 }
             }
             // Hidden items are reloaded here, so the tree shows hides and undos done just before.
             _rcEditor.get_hidden_items();
-            List<TreeNode> trmenu2 = new List<TreeNode>();
+            List<TreeNode> hiddenNodes = new List<TreeNode>();
             foreach (HiddenItems i in _rcEditor.Hiddenitems)
             {
                 if (i.ExtName == fileExt)
                 {
-                    trmenu2.Add(new TreeNode(i.MenuName));
+                    hiddenNodes.Add(new TreeNode(i.MenuName));
                 }
             }
-            treeViewMenus.Nodes.Add(new TreeNode(Resources.RightClickEditor_Hidden, trmenu2.ToArray()));
+            treeViewMenus.Nodes.Add(new TreeNode(Resources.RightClickEditor_Hidden, hiddenNodes.ToArray()));
             treeViewMenus.EndUpdate();
         }
 
@@ -320,32 +320,32 @@ namespace Right_Click_Editor
         {
             treeViewMenus.BeginUpdate();
             treeViewMenus.Nodes.Clear();
-            List<TreeNode> trmenu = new List<TreeNode>();
+            List<TreeNode> hiddenNodes = new List<TreeNode>();
             foreach (ShellExt i in _rcEditor.HiddenShellExts)
             {
-                if (i.Name == (imageListBoxItems.Text))
+                if (i.Name == imageListBoxItems.Text)
                 {
                     if (i.ExtName.StartsWith("."))
                     {
                         if (!i.TypeDescription.Contains("(."))
                         {
-                            trmenu.Add(new TreeNode(i.TypeDescription + "(" + i.ExtName + ")"));
+                            hiddenNodes.Add(new TreeNode(i.TypeDescription + "(" + i.ExtName + ")"));
                         }
                         else
                         {
-                            trmenu.Add(new TreeNode(i.TypeDescription));
+                            hiddenNodes.Add(new TreeNode(i.TypeDescription));
                         }
                     }
                     else
                     {
-                        trmenu.Add(new TreeNode(i.ExtName));
+                        hiddenNodes.Add(new TreeNode(i.ExtName));
                     }
                 }
             }
-            treeViewMenus.Nodes.Add(new TreeNode(Resources.RightClickEditor_Hidden, trmenu.ToArray()));
+            treeViewMenus.Nodes.Add(new TreeNode(Resources.RightClickEditor_Hidden, hiddenNodes.ToArray()));
             foreach (ShellExt i in _rcEditor.ShellExts)
             {
-                if (i.Name == (imageListBoxItems.Text))
+                if (i.Name == imageListBoxItems.Text)
                 {
                     if (i.ExtName.StartsWith("."))
                     {
@@ -539,25 +539,25 @@ namespace Right_Click_Editor
             }
             if (!_shellExtMode && treeViewMenus.SelectedNode != null && (treeViewMenus.SelectedNode.Parent == null && !string.IsNullOrEmpty(_fileExt)) && BackButton.Enabled)
             {
-                ShellFileExt x = null;
+                ShellFileExt selectedMenu = null;
                 //checks for shell menu selected
                 foreach (ShellFileExt i in _rcEditor.ShellMenus)
                 {
                     if (i.ExtName == _fileExt)
                     {
                         // generate_fileExt returns a command name unchanged unless it holds "(.".
-                        if (i.MenuName == (generate_fileExt(imageListBoxItems.Text)))
+                        if (i.MenuName == generate_fileExt(imageListBoxItems.Text))
                         {
-                            x = i;
+                            selectedMenu = i;
                             break;
                         }
                     }
                 }
-                if (x != null)
+                if (selectedMenu != null)
                 {
                     if (treeViewMenus.SelectedNode.Text == Resources.RightClickEditor_Hidden)
                     {
-                        _rcEditor.hide_menu_item(x);
+                        _rcEditor.hide_menu_item(selectedMenu);
                         toolStripButtonRemove.Enabled = false;
                         toolStripButtonAddToMenu.Enabled = false;
                         toolStripButtonEdit.Enabled = false;
@@ -565,7 +565,7 @@ namespace Right_Click_Editor
                     else if (imageListBoxItems.Text != Resources.RightClickEditor_Directory_Background)
                     {
                         // Not offered for the directory background.
-                        _rcEditor.add_to_commandStore(x, treeViewMenus.SelectedNode.Text);
+                        _rcEditor.add_to_commandStore(selectedMenu, treeViewMenus.SelectedNode.Text);
                         toolStripButtonRemove.Enabled = false;
                         toolStripButtonAddToMenu.Enabled = false;
                         toolStripButtonEdit.Enabled = false;
@@ -611,7 +611,7 @@ namespace Right_Click_Editor
             }
             if (!_shellExtMode && treeViewMenus.SelectedNode != null && (treeViewMenus.SelectedNode.Parent != null) && !string.IsNullOrEmpty(_fileExt))
             {
-                HiddenItems x = null;
+                HiddenItems hiddenItem = null;
                 //first checks for hidden menus selected
                 foreach (HiddenItems i in _rcEditor.Hiddenitems)
                 {
@@ -619,13 +619,13 @@ namespace Right_Click_Editor
                     {
                         if (i.MenuName == treeViewMenus.SelectedNode.Text)
                         {
-                            x = i;
+                            hiddenItem = i;
                             break;
                         }
                     }
                 }
-                MenuItems y = null;
-                CascadingMenu z = null;
+                MenuItems menuItem = null;
+                CascadingMenu cascadingMenu = null;
                 // checks for cascading menus
                 foreach (CascadingMenu i in _rcEditor.CascadingMenus)
                 {
@@ -635,8 +635,8 @@ namespace Right_Click_Editor
                         {
                             if (j.MenuName == treeViewMenus.SelectedNode.Text)
                             {
-                                y = j;
-                                z = i;
+                                menuItem = j;
+                                cascadingMenu = i;
                                 break;
                             }
                         }
@@ -646,16 +646,15 @@ namespace Right_Click_Editor
                 // match.
                 if (treeViewMenus.SelectedNode.Parent.Text == Resources.RightClickEditor_Hidden)
                 {
-                    if (x != null)
+                    if (hiddenItem != null)
                     {
-                        _rcEditor.undo_hide(x);
+                        _rcEditor.undo_hide(hiddenItem);
                     }
                 }
-                else if (y != null && z != null)
+                else if (menuItem != null && cascadingMenu != null)
                 {
-                    _rcEditor.move_from_menu(z.CascadingMenuName, z.ExtName, y.KeyName);
+                    _rcEditor.move_from_menu(cascadingMenu.CascadingMenuName, cascadingMenu.ExtName, menuItem.KeyName);
                 }
-                treeView_Generator(_fileExt);
                 treeView_Generator(_fileExt);
                 if (BackButton.Enabled)
                 {
@@ -747,7 +746,7 @@ namespace Right_Click_Editor
                     {
                         if (i.ExtName == _fileExt)
                         {
-                            if (i.MenuName == (imageListBoxItems.Text))
+                            if (i.MenuName == imageListBoxItems.Text)
                             {
                                 _rcEditor.remove_shell_item(i);
                                 _rcEditor.Generate_Menu_Data(false);
@@ -765,7 +764,7 @@ namespace Right_Click_Editor
             {
                 foreach (ShellExt i in _rcEditor.ShellExts)
                 {
-                    if (i.Name == (imageListBoxItems.Text))
+                    if (i.Name == imageListBoxItems.Text)
                     {
                         string fileExtName = generate_fileExt(treeViewMenus.SelectedNode.Text);
                         if (i.ExtName == fileExtName)
