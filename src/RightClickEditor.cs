@@ -368,7 +368,7 @@ namespace Right_Click_Editor
         }
 
 
-        private void exitToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Application.Exit();
         }
@@ -862,7 +862,7 @@ namespace Right_Click_Editor
         }
 
 
-        private void helpToolStripMenuItem_Click(object sender, EventArgs e)
+        private void onlineHelpToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {

@@ -70,7 +70,7 @@ namespace Right_Click_Editor.Tests
             var items = new[]
             {
                 new[] { "helpToolStripMenuItem1", "Problem Opening Page" },
-                new[] { "helpToolStripMenuItem", "Problem Opening Page" },
+                new[] { "onlineHelpToolStripMenuItem", "Problem Opening Page" },
                 new[] { "feedbackToolStripMenuItem", "Website can't be opened" },
                 new[] { "checkForUpdatesToolStripMenuItem", "Website can't be opened" },
             };
@@ -106,7 +106,7 @@ namespace Right_Click_Editor.Tests
         {
             var window = new RightClickEditor();
             bool timedOut = false;
-            WhenShown<RightClickEditor>(w => Click(w, "exitToolStripMenuItem1"));
+            WhenShown<RightClickEditor>(w => Click(w, "exitToolStripMenuItem"));
             var guard = new Timer { Interval = 10000 };
             guard.Tick += (s, e) => { guard.Stop(); timedOut = true; window.Close(); };
             guard.Start();
