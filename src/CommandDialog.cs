@@ -97,23 +97,21 @@ namespace Right_Click_Editor
         /// </summary>
         public static string name_extractor(string path, string type = "file")
         {
-            var k = path.LastIndexOf("\\", StringComparison.Ordinal);
-            if (path.Substring(k + 1) != "")
+            var index = path.LastIndexOf("\\", StringComparison.Ordinal);
+            if (path.Substring(index + 1) != "")
             {
-                var x = path.Substring(k + 1).Trim();
+                var name = path.Substring(index + 1).Trim();
                 if (type == "file")
                 {
-                    var j = x.LastIndexOf(".", StringComparison.Ordinal);
-                    if (j >= 0)
+                    var dotIndex = name.LastIndexOf(".", StringComparison.Ordinal);
+                    if (dotIndex >= 0)
                     {
-                        x = x.Substring(0, j);
+                        name = name.Substring(0, dotIndex);
                     }
                 }
-                return x;
+                return name;
             }
-            var x2 = path.ToCharArray(0, 1);
-            var x3 = x2[0].ToString(CultureInfo.InvariantCulture);
-            return x3;
+            return path.ToCharArray(0, 1)[0].ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -174,9 +172,9 @@ namespace Right_Click_Editor
 
                 if (!IsCmd(textBoxCommand.Text.Trim()))
                 {
-                    var tmp = new FileInfo(textBoxCommand.Text.Trim());
+                    var file = new FileInfo(textBoxCommand.Text.Trim());
                     // The extension is compared in lower case, so "tool.EXE" passes as "tool.exe" does.
-                    if (tmp.Extension.ToLowerInvariant() != ".exe" && tmp.Extension.ToLowerInvariant() != ".bat")
+                    if (file.Extension.ToLowerInvariant() != ".exe" && file.Extension.ToLowerInvariant() != ".bat")
                     {
                         MessageBox.Show(
                             Right_Click_Editor.Properties.Resources.

@@ -82,15 +82,13 @@ namespace Right_Click_Editor
             string name;
             if (path.Substring(index + 1) == "")
             {
-                var character = path.ToCharArray(0, 1);
-                name = character[0].ToString(System.Globalization.CultureInfo.InvariantCulture);
-                return name;
+                return path.ToCharArray(0, 1)[0].ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             name = path.Substring(index + 1).Trim();
             if (type == "file")
             {
-                var foo2 = name.LastIndexOf(".", StringComparison.Ordinal);
-                name = name.Substring(0, foo2);
+                var dotIndex = name.LastIndexOf(".", StringComparison.Ordinal);
+                name = name.Substring(0, dotIndex);
             }
             return name;
         }
@@ -127,8 +125,8 @@ namespace Right_Click_Editor
                 return;
             }
 
-            var fileExtension = new FileInfo(textBoxCommand.Text.Trim());
-            if (!CommandDialog.IsCmd(textBoxCommand.Text.Trim()) && fileExtension.Extension.ToLowerInvariant() != ".exe" ^ fileExtension.Extension.ToLowerInvariant() == ".bat")
+            var file = new FileInfo(textBoxCommand.Text.Trim());
+            if (!CommandDialog.IsCmd(textBoxCommand.Text.Trim()) && file.Extension.ToLowerInvariant() != ".exe" ^ file.Extension.ToLowerInvariant() == ".bat")
             {
                 MessageBox.Show(Resources.CommandDialog_Specified_file_is_not_allowed,
                     Resources.CommandDialog_File_not_allowed, MessageBoxButtons.OK, MessageBoxIcon.Error);
