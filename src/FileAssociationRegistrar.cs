@@ -14,23 +14,23 @@ public sealed partial class FileAssociationRegistrar
         string fileType = Add_ExtraOptionForFileLink(argStrKeyName);
 
 
-        RegistryKey key = Registry.ClassesRoot.CreateSubKey(@fileType + "\\" + @"shell");
+        RegistryKey key = Registry.ClassesRoot.CreateSubKey(fileType + "\\" + @"shell");
 
         if (key != null)
         {
             string[] keyNames = key.GetSubKeyNames();
-            bool sameitem = Enumerable.Contains(keyNames, @argStrMenuTitle);
+            bool sameitem = keyNames.Contains(argStrMenuTitle);
             if (!sameitem)//no this item.
             {
                 RegistryKey rk = key.CreateSubKey(
-                                     @argStrMenuTitle);
+                                     argStrMenuTitle);
                 Debug.Assert(rk != null, @"rk != null");
-                rk.SetValue(null, @argStrMenuTitle);
+                rk.SetValue(null, argStrMenuTitle);
 
                 if (windowsVersion.Equals(WindowsVersion.Seven) || windowsVersion.Equals(WindowsVersion.Eight))
                 {
 
-                    rk.SetValue("Icon", @argStrIconPath);
+                    rk.SetValue("Icon", argStrIconPath);
                 }
 
                 RegistryKey cmd = rk.CreateSubKey(
@@ -40,13 +40,13 @@ public sealed partial class FileAssociationRegistrar
                 {
 
                     Debug.Assert(cmd != null, @"cmd != null");
-                    cmd.SetValue(null, "\"" + argStrFilePath + "\"" + " " + @argStrExtraParam);
+                    cmd.SetValue(null, "\"" + argStrFilePath + "\"" + " " + argStrExtraParam);
                 }
                 else
                 {
 
                     Debug.Assert(cmd != null, @"cmd != null");
-                    cmd.SetValue(null, @"" + argStrFilePath + " " + @argStrExtraParam);
+                    cmd.SetValue(null, argStrFilePath + " " + argStrExtraParam);
                 }
 
                 cmd.Close();
@@ -66,13 +66,13 @@ public sealed partial class FileAssociationRegistrar
                                                                item.KeyName);
 
             Debug.Assert(rk != null, @"rk != null");
-            rk.SetValue(null, @argStrMenuTitle);
+            rk.SetValue(null, argStrMenuTitle);
 
 
             if (windowsVersion.Equals(WindowsVersion.Seven) || windowsVersion.Equals(WindowsVersion.Eight))
             {
 
-                rk.SetValue("Icon", @argStrIconPath);
+                rk.SetValue("Icon", argStrIconPath);
             }
 
 
@@ -83,13 +83,13 @@ public sealed partial class FileAssociationRegistrar
             {
 
                 Debug.Assert(cmd != null, @"cmd != null");
-                cmd.SetValue(null, "\"" + argStrFilePath + "\"" + " " + @argStrExtraParam);
+                cmd.SetValue(null, "\"" + argStrFilePath + "\"" + " " + argStrExtraParam);
             }
             else
             {
 
                 Debug.Assert(cmd != null, @"cmd != null");
-                cmd.SetValue(null, @"" + argStrFilePath + " " + @argStrExtraParam);
+                cmd.SetValue(null, argStrFilePath + " " + argStrExtraParam);
             }
             cmd.Close();
             rk.Close();
