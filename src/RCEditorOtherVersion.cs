@@ -409,16 +409,16 @@ namespace Right_Click_Editor
             List<HiddenItems> hidden_items = new List<HiddenItems>();
 
             //Opening path that include hiiden item(shell menu)
-            RegistryKey hiddenExts_RGKey = Registry.LocalMachine.OpenSubKey(custom_settings_path);
-            if (hiddenExts_RGKey != null)
+            RegistryKey hiddenItems_RGKey = Registry.LocalMachine.OpenSubKey(custom_settings_path);
+            if (hiddenItems_RGKey != null)
             {
                 //Loop through fileExts( * , .jpg , .txt)
-                foreach (string extName in hiddenExts_RGKey.GetSubKeyNames())
+                foreach (string extName in hiddenItems_RGKey.GetSubKeyNames())
                 {
                     if (extName != "HiddenExts")
                     {
                         //Open path of fileExt
-                        RegistryKey ext_RGKey = hiddenExts_RGKey.OpenSubKey(extName);
+                        RegistryKey ext_RGKey = hiddenItems_RGKey.OpenSubKey(extName);
                         if (ext_RGKey != null)
                         {
                             //Loop through shellFiles
@@ -426,7 +426,7 @@ namespace Right_Click_Editor
                             {
                                 if (extName == "Directory" && keyName == "Background")
                                 {
-                                    RegistryKey background_RGKey = hiddenExts_RGKey.OpenSubKey(@"Directory\Background");
+                                    RegistryKey background_RGKey = hiddenItems_RGKey.OpenSubKey(@"Directory\Background");
                                     foreach (string backgroundshellItem in background_RGKey.GetSubKeyNames())
                                     {
                                         HiddenItems hiddenItem = new HiddenItems();
@@ -885,8 +885,8 @@ namespace Right_Click_Editor
             if (RegistryIO.registry_move(registrySource_RGKey, registryDestination_RGKey))
             {
                 //Deleting empty fileType item from "HKEY_LOCAL_MACHINE\Software\ZalroVia\Right Click Editor\HiddenExts\<fileExt>"
-                RegistryKey ext_RGKey = Registry.LocalMachine.OpenSubKey(custom_settings_path + "\\HiddenExts\\" + hiddenShellExt.extName + "\\" + hiddenShellExt.fileType + @"\shellex\ContextMenuHandlers");
-                if (ext_RGKey.SubKeyCount == 0)
+                RegistryKey contextmenuhandlers_RGKey = Registry.LocalMachine.OpenSubKey(custom_settings_path + "\\HiddenExts\\" + hiddenShellExt.extName + "\\" + hiddenShellExt.fileType + @"\shellex\ContextMenuHandlers");
+                if (contextmenuhandlers_RGKey.SubKeyCount == 0)
                 {
                     Registry.LocalMachine.DeleteSubKeyTree(custom_settings_path + "\\HiddenExts\\" + hiddenShellExt.extName + "\\" + hiddenShellExt.fileType);
                 }
